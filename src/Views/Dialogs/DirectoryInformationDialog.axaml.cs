@@ -1,7 +1,6 @@
 using Avalonia.Controls;
 using Avalonia.Markup.Xaml;
 using Avalonia.Media;
-using Camelot.ViewModels.Dialogs;
 using ReactiveUI;
 
 namespace Camelot.Views.Dialogs;

@@ -2,8 +2,6 @@ using System.Reactive.Disposables;
 using ReactiveUI;
 using Avalonia.Controls;
 using Avalonia.Markup.Xaml;
-using Camelot.ViewModels.Dialogs;
-using Camelot.ViewModels.Interfaces;
 
 namespace Camelot.Views.Dialogs;
 

@@ -4,7 +4,6 @@ using Avalonia.Controls;
 using Avalonia.Interactivity;
 using Avalonia.Media;
 using Avalonia.Markup.Xaml;
-using Camelot.ViewModels;
 using Camelot.ViewModels.Services.Interfaces;
 namespace Camelot.Views.Main.Controls
 {

@@ -1,0 +1,5 @@
+namespace Camelot.ViewModels.Services;
+
+public class DialogResultBase
+{
+}
