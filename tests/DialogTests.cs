@@ -14,7 +14,7 @@ namespace Camelot.Tests;
 public class DialogTests
 {
     [AvaloniaFact]
-    public async Task CreateDirectoryDialogCreatesTheNamedDirectory()
+    public async Task CreateDirectoryAndCreateFileDialogsCreateTheNamedEntries()
     {
         var directory = NewDirectory();
         var (window, viewModel) = Start(directory);
@@ -25,25 +25,16 @@ public class DialogTests
             dialog.DirectoryName = "docs";
             Press(dialog.CreateCommand);
         });
-
-        Assert.True(Directory.Exists(Path.Combine(directory, "docs")));
-        Assert.Contains(viewModel.Entries, entry => entry is DirectoryInfo { Name: "docs" });
-    }
-
-    [AvaloniaFact]
-    public async Task CreateFileDialogCreatesTheNamedFile()
-    {
-        var directory = NewDirectory();
-        var (window, viewModel) = Start(directory);
-
-        await WithDialog<CreateFileDialogViewModel, Unit>(window, viewModel.CreateFileCommand, (dialog, _) =>
+        await WithDialog<CreateFileDialogViewModel, Unit>(window, viewModel.CreateFileCommand, (dialog, dialogWindow) =>
         {
+            Assert.True(dialogWindow.FindControl<TextBox>("NodeNameTextBox")!.IsFocused);
             dialog.FileName = "notes.txt";
             Press(dialog.CreateCommand);
         });
 
+        Assert.True(Directory.Exists(Path.Combine(directory, "docs")));
         Assert.Equal(0, new FileInfo(Path.Combine(directory, "notes.txt")).Length);
-        Assert.Contains(viewModel.Entries, entry => entry is FileInfo { Name: "notes.txt" });
+        Assert.Equal(["docs", "sub", "a.txt", "notes.txt"], viewModel.Entries.Select(entry => entry.Name));
     }
 
     [AvaloniaFact]

@@ -75,7 +75,7 @@ public class MainWindowViewModel : ReactiveObject
                 CurrentDirectory = value;
             }
         }
-    }
+    } = string.Empty;
 
     public ReactiveCommand<Unit, Unit> CreateDirectoryCommand { get; }
 

@@ -60,9 +60,6 @@ public static class FileOperations
 
         Directory.CreateDirectory(Path.Combine(trash, "files"));
         Directory.CreateDirectory(Path.Combine(trash, "info"));
-        File.WriteAllText(
-            Path.Combine(trash, "info", name + ".trashinfo"),
-            $"[Trash Info]\nPath={string.Join('/', path.Split('/').Select(Uri.EscapeDataString))}\nDeletionDate={DateTime.Now:yyyy-MM-ddTHH:mm:ss}\n");
         if (Directory.Exists(path))
         {
             Directory.Move(path, Path.Combine(trash, "files", name));
@@ -71,6 +68,10 @@ public static class FileOperations
         {
             File.Move(path, Path.Combine(trash, "files", name));
         }
+
+        File.WriteAllText(
+            Path.Combine(trash, "info", name + ".trashinfo"),
+            $"[Trash Info]\nPath={string.Join('/', path.Split('/').Select(Uri.EscapeDataString))}\nDeletionDate={DateTime.Now:yyyy-MM-ddTHH:mm:ss}\n");
     }
 
     public static void Delete(string path)
