@@ -9,9 +9,7 @@ public class EnumToBooleanConverter : IValueConverter
     {
         // Compares as integers, so the parameter must be numeric or a digit string; null counts as
         // 0.
-        var val1 = System.Convert.ToInt32(value);
-        var val2 = System.Convert.ToInt32(parameter);
-        return val1 == val2;
+        return System.Convert.ToInt32(value) == System.Convert.ToInt32(parameter);
     }
 
     public object? ConvertBack(object value, Type targetType, object? parameter, System.Globalization.CultureInfo culture)

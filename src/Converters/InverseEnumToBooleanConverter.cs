@@ -9,9 +9,7 @@ public class InverseEnumToBooleanConverter : IValueConverter
     {
         // Same integer comparison, negated. ConvertBack throws, so bindings using this must stay
         // one-way.
-        var val1 = System.Convert.ToInt32(value);
-        var val2 = System.Convert.ToInt32(parameter);
-        return val1 != val2;
+        return System.Convert.ToInt32(value) != System.Convert.ToInt32(parameter);
     }
 
     public object? ConvertBack(object value, Type targetType, object? parameter, System.Globalization.CultureInfo culture)
